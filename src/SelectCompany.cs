@@ -10,7 +10,6 @@ using Client.Pub.WinFormsUI.Controls.CommonButtons;
 using Common.DataType.Pub;
 using Client.Pub.WinFormsUI.Controls;
 using Client.Pub.Tools;
-using Client.Pub.CacheLib;
 
 
 namespace Client.Pub.MainForm.Login

@@ -19,12 +19,17 @@ namespace Client.Pub.MainForm.Login
             lstt_NewTimes.wMonth = Convert.ToUInt16(dtmm_NewTime.Month);
 
             // The input is taken as UTC+8 and SetSystemTime expects UTC, so 8 hours are
-            // subtracted. For example, 05:30 gives -3, which becomes 21:00 on the previous day.
+            // subtracted. For example, 05:30 gives -3, which becomes 21:30 on the previous day;
+            // on the 1st of a month that is the last day of the previous month (and year).
             int NewHour = dtmm_NewTime.Hour - 8;
             if (NewHour < 0)
             {
                 NewHour += 24;
-                lstt_NewTimes.wDay = Convert.ToUInt16(dtmm_NewTime.Day - 1);
+                // DateTime.MinValue (a null input) has no previous day and is kept as it is.
+                DateTime dtmm_PrevDay = dtmm_NewTime.Date == DateTime.MinValue ? dtmm_NewTime : dtmm_NewTime.AddDays(-1);
+                lstt_NewTimes.wYear = Convert.ToUInt16(dtmm_PrevDay.Year);
+                lstt_NewTimes.wMonth = Convert.ToUInt16(dtmm_PrevDay.Month);
+                lstt_NewTimes.wDay = Convert.ToUInt16(dtmm_PrevDay.Day);
                 // Steps the weekday back by one with wrap-around: Sunday (0) becomes Saturday (6).
                 lstt_NewTimes.wDayOfWeek = Convert.ToUInt16(((int)dtmm_NewTime.DayOfWeek + 6) % 7);
             }

@@ -137,7 +137,7 @@ namespace Client.Pub.MainForm.Login
         /// </summary>
         private void SelectCompany_Load(object sender, EventArgs e)
         {
-            this.bt_Enter.Image = Image.FromFile(Application.StartupPath + "\\Images\\sys\\arrow_down.gif");
+            this.bt_Enter.Image = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "Images", "sys", "arrow_down.gif"));
             Client.Pub.Tools.CompanyXML cxml = new CompanyXML();
             Common.DataType.Pub.Company_DataContract_Object mco = cxml.GetCompanyObjectFromID(DockContent.userinfo.FirstCompanyID);
             // Each entry is code, "_", name, padding from ClientTools.GetString(50, " "), then the

@@ -90,12 +90,15 @@ namespace Client.Pub.MainForm.Login
             try
             {
                 System.Net.HttpWebRequest req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(fileUrl);
-                System.Net.HttpWebResponse ess = (System.Net.HttpWebResponse)req.GetResponse();
                 // Any exception returns false. An unknown length of -1 counts as reachable, and a
-                // length of 0 does not.
-                if (ess.ContentLength != 0)
+                // length of 0 does not. The response is closed so its connection is freed for the
+                // next check.
+                using (System.Net.HttpWebResponse ess = (System.Net.HttpWebResponse)req.GetResponse())
                 {
-                    return true;
+                    if (ess.ContentLength != 0)
+                    {
+                        return true;
+                    }
                 }
             }
             catch

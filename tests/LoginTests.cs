@@ -51,6 +51,8 @@ namespace Tests
                 using (HttpListener listener = Serve("127.0.0.1:8765", "127.0.0.1:8767"))
                 {
                     Assert.Equal("127.0.0.1:8765", IP1.getIP());
+                    // Each check must release its connection, or later checks wait for one.
+                    for (int i = 0; i < 3; i++) Assert.True(IP1.IsExist("127.0.0.1:8765"));
                     IP1.setValue("127.0.0.1:8767");
                     Assert.Equal("127.0.0.1:8767", IP1.getIP());
                     IP1.setValue("127.0.0.1:8766");

@@ -338,7 +338,7 @@ namespace Client.Pub.MainForm.Login
 
         /// <summary>
         /// Asks the server to send a new code for the current employee. Any failure closes the
-        /// status bar and returns without telling the user.
+        /// status bar and shows the error.
         /// </summary>
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
@@ -351,9 +351,10 @@ namespace Client.Pub.MainForm.Login
                 dcsrv.BuildMobileCode(DockContent.userinfo.EmployeeCode.ToString().Trim());
                 ssa.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 ssa.Close();
+                MessageBox.Show("发送失败！\n\n" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             ssa.Close();

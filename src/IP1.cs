@@ -93,9 +93,9 @@ namespace Client.Pub.MainForm.Login
                 // Any exception returns false. An unknown length of -1 counts as reachable, and a
                 // length of 0 does not. The response is closed so its connection is freed for the
                 // next check.
-                using (System.Net.HttpWebResponse ess = (System.Net.HttpWebResponse)req.GetResponse())
+                using (System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)req.GetResponse())
                 {
-                    if (ess.ContentLength != 0)
+                    if (response.ContentLength != 0)
                     {
                         return true;
                     }

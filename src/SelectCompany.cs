@@ -304,8 +304,8 @@ namespace Client.Pub.MainForm.Login
             // characters.
             if (this.tb1.Text.Trim() == "") return;
 
-            StateBar ssa = new StateBar();
-            ssa.Show("正在查询中...");
+            StateBar stateBar = new StateBar();
+            stateBar.Show("正在查询中...");
 
             IDigitalCertificates dcsrv = SPF.Create<IDigitalCertificates>("Pub.DigitalCertificates_SRV");
             bool yn = false;
@@ -314,13 +314,13 @@ namespace Client.Pub.MainForm.Login
                 // Setting DialogResult to OK closes the form only when it was opened with
                 // ShowDialog. A wrong code leaves the form open and re-enables the resend link.
                 yn = dcsrv.ComparisonMobileCode(DockContent.userinfo.EmployeeCode.ToString().Trim(),this.tb1.Text.Trim());
-                ssa.Close();
+                stateBar.Close();
             }
             catch (Exception ex)
             {
                 // The status bar is closed before the message box so it does not stay up behind
                 // the error.
-                ssa.Close();
+                stateBar.Close();
                 this.linkLabel1.Enabled = true;
                 MessageBox.Show("验证失败！\n\n" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -342,22 +342,22 @@ namespace Client.Pub.MainForm.Login
         /// </summary>
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            StateBar ssa = new StateBar();
-            ssa.Show("正在查询中...");
+            StateBar stateBar = new StateBar();
+            stateBar.Show("正在查询中...");
 
             IDigitalCertificates dcsrv = SPF.Create<IDigitalCertificates>("Pub.DigitalCertificates_SRV");
             try
             {
                 dcsrv.BuildMobileCode(DockContent.userinfo.EmployeeCode.ToString().Trim());
-                ssa.Close();
+                stateBar.Close();
             }
             catch (Exception ex)
             {
-                ssa.Close();
+                stateBar.Close();
                 MessageBox.Show("发送失败！\n\n" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            ssa.Close();
+            stateBar.Close();
             MessageBox.Show("短信码已发送，请注意查收!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
         }

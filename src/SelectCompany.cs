@@ -313,7 +313,7 @@ namespace Client.Pub.MainForm.Login
             {
                 // Setting DialogResult to OK closes the form only when it was opened with
                 // ShowDialog. A wrong code leaves the form open and re-enables the resend link.
-                yn = dcsrv.ComparisonMobileCode(DockContent.userinfo.EmployeeCode.ToString().Trim(),this.tb1.Text.Trim());
+                yn = dcsrv.ComparisonMobileCode(DockContent.userinfo.EmployeeCode.Trim(),this.tb1.Text.Trim());
                 stateBar.Close();
             }
             catch (Exception ex)
@@ -348,7 +348,7 @@ namespace Client.Pub.MainForm.Login
             IDigitalCertificates dcsrv = SPF.Create<IDigitalCertificates>("Pub.DigitalCertificates_SRV");
             try
             {
-                dcsrv.BuildMobileCode(DockContent.userinfo.EmployeeCode.ToString().Trim());
+                dcsrv.BuildMobileCode(DockContent.userinfo.EmployeeCode.Trim());
                 stateBar.Close();
             }
             catch (Exception ex)

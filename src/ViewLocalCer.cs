@@ -130,8 +130,7 @@ namespace Client.Pub.MainForm.Login
             }
             this.tb1.Text = this.tb1.Text + "1、指纹码：" + CA + Environment.NewLine + Environment.NewLine;
 
-            bool mor = Client.Pub.Tools.ClientComputer.CheckIsTrueMac();
-            if (!mor)
+            if (!Client.Pub.Tools.ClientComputer.CheckIsTrueMac())
             {
                 this.tb1.Text = this.tb1.Text + "2、MAC地址：MAC地址被恶意篡改过，获取失败！" + Environment.NewLine + Environment.NewLine;
             }

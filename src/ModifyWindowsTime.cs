@@ -12,42 +12,42 @@ namespace Client.Pub.MainForm.Login
         public static void Modify(DateTime? NewTime)
         {
             // A null input converts to DateTime.MinValue.
-            DateTime dtmm_NewTime = Convert.ToDateTime(NewTime);
-            SystemTime lstt_NewTimes = new SystemTime();
+            DateTime dtm_NewTime = Convert.ToDateTime(NewTime);
+            SystemTime st_NewTime = new SystemTime();
 
-            lstt_NewTimes.wYear = Convert.ToUInt16(dtmm_NewTime.Year);
-            lstt_NewTimes.wMonth = Convert.ToUInt16(dtmm_NewTime.Month);
+            st_NewTime.wYear = Convert.ToUInt16(dtm_NewTime.Year);
+            st_NewTime.wMonth = Convert.ToUInt16(dtm_NewTime.Month);
 
             // The input is taken as UTC+8 and SetSystemTime expects UTC, so 8 hours are
             // subtracted. For example, 05:30 gives -3, which becomes 21:30 on the previous day;
             // on the 1st of a month that is the last day of the previous month (and year).
-            int NewHour = dtmm_NewTime.Hour - 8;
+            int NewHour = dtm_NewTime.Hour - 8;
             if (NewHour < 0)
             {
                 NewHour += 24;
                 // DateTime.MinValue (a null input) has no previous day and is kept as it is.
-                DateTime dtmm_PrevDay = dtmm_NewTime.Date == DateTime.MinValue ? dtmm_NewTime : dtmm_NewTime.AddDays(-1);
-                lstt_NewTimes.wYear = Convert.ToUInt16(dtmm_PrevDay.Year);
-                lstt_NewTimes.wMonth = Convert.ToUInt16(dtmm_PrevDay.Month);
-                lstt_NewTimes.wDay = Convert.ToUInt16(dtmm_PrevDay.Day);
+                DateTime dtm_PrevDay = dtm_NewTime.Date == DateTime.MinValue ? dtm_NewTime : dtm_NewTime.AddDays(-1);
+                st_NewTime.wYear = Convert.ToUInt16(dtm_PrevDay.Year);
+                st_NewTime.wMonth = Convert.ToUInt16(dtm_PrevDay.Month);
+                st_NewTime.wDay = Convert.ToUInt16(dtm_PrevDay.Day);
                 // Steps the weekday back by one with wrap-around: Sunday (0) becomes Saturday (6).
-                lstt_NewTimes.wDayOfWeek = Convert.ToUInt16(((int)dtmm_NewTime.DayOfWeek + 6) % 7);
+                st_NewTime.wDayOfWeek = Convert.ToUInt16(((int)dtm_NewTime.DayOfWeek + 6) % 7);
             }
             else
             {
-                lstt_NewTimes.wDay = Convert.ToUInt16(dtmm_NewTime.Day);
-                lstt_NewTimes.wDayOfWeek = Convert.ToUInt16(dtmm_NewTime.DayOfWeek);
+                st_NewTime.wDay = Convert.ToUInt16(dtm_NewTime.Day);
+                st_NewTime.wDayOfWeek = Convert.ToUInt16(dtm_NewTime.DayOfWeek);
             }
 
-            lstt_NewTimes.wHour = Convert.ToUInt16(NewHour);
-            lstt_NewTimes.wMinute = Convert.ToUInt16(dtmm_NewTime.Minute);
-            lstt_NewTimes.wSecond = Convert.ToUInt16(dtmm_NewTime.Second);
-            lstt_NewTimes.wMiliseconds = Convert.ToUInt16(dtmm_NewTime.Millisecond);
+            st_NewTime.wHour = Convert.ToUInt16(NewHour);
+            st_NewTime.wMinute = Convert.ToUInt16(dtm_NewTime.Minute);
+            st_NewTime.wSecond = Convert.ToUInt16(dtm_NewTime.Second);
+            st_NewTime.wMiliseconds = Convert.ToUInt16(dtm_NewTime.Millisecond);
             try
             {
                 // The returned bool is ignored, and any exception is swallowed, so the caller
                 // never learns whether the clock changed.
-                Win32.SetSystemTime(ref lstt_NewTimes);
+                Win32.SetSystemTime(ref st_NewTime);
             }
             catch { }
         }
